@@ -1,0 +1,41 @@
+using UnityEngine;
+using UNetPkg;
+
+public class GiftDataProxy : FrontTemplateProxy<UNetPkg.GiftTemplate>
+{
+	public GiftDataProxy():base("GiftDataProxy")
+	{
+		
+	}
+
+	/// <summary>
+	/// Linear scan by Id; first match wins, null when absent.
+	/// </summary>
+	public GiftTemplate GetTemplateById (int id)
+	{
+		for (int i = 0; i < mData.Count; i++) {
+			if (mData[i].Id == id) {
+				return mData[i];
+			}
+		}
+		return null;
+	}
+
+	public int GetDataCount (){
+		return mData.Count;
+	}
+
+	/// <summary>
+	/// Only the upper bound is checked; a negative index throws.
+	/// </summary>
+	public GiftTemplate GetTemplateByIndex(int index)
+	{
+		if (index < mData.Count)
+		{
+			return mData[index];
+		}else
+		{
+			return null;
+		}		
+	}
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+using UNetPkg;
+public class PetDataProxy : FrontTemplateProxy<UNetPkg.PetTemplate>
+{
+	public PetDataProxy():base("PetDataProxy")
+	{
+		
+	}
+
+	/// <summary>
+	/// Matches on Type, so callers pass the pet type as the id; first match wins.
+	/// </summary>
+	public PetTemplate GetTemplateById (int id)
+	{
+		for (int i = 0; i < mData.Count; i++) {
+			if (mData[i].Type == id) {
+				return mData[i];
+			}
+		}
+		return null;
+	}
+
+	public int GetDataCount (){
+		return mData.Count;
+	}
+
+	/// <summary>
+	/// Only the upper bound is checked; a negative index throws.
+	/// </summary>
+	public PetTemplate GetTemplateByIndex(int index)
+	{
+		if (index < mData.Count)
+		{
+			return mData[index];
+		}else
+		{
+			return null;
+		}		
+	}
+}
