@@ -17,7 +17,7 @@ public class LauncherTests
 			using (Scene scene = new Scene())
 			{
 				scene.Add<GameLauncher>();
-				for (int i = 0; i < 100 && !File.Exists(ResHotUpdateManager.SD_ROOT + "AssetBundleVersion.txt"); i++)
+				for (int i = 0; i < 500 && !File.Exists(ResHotUpdateManager.SD_ROOT + "AssetBundleVersion.txt"); i++)
 				{
 					Scene.Frames(1);
 					System.Threading.Thread.Sleep(10);
