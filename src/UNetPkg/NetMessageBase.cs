@@ -12,12 +12,12 @@ namespace UNetPkg
 		// 消息状态
 		private NetMessageState mState;
 		/// <summary>
-		/// Values outside Init..Invalue are stored as Invalue rather than rejected.
+		/// Values outside Init..StateErr are stored as Invalue rather than rejected.
 		/// </summary>
 		public NetMessageState State{
 			get{return mState;}
 			set{
-				if(value<NetMessageState.Init || value>NetMessageState.Invalue) {
+				if(value<NetMessageState.Init || value>=NetMessageState.StateMax) {
 					mState=NetMessageState.Invalue;
 				}else{
 					mState=value;
