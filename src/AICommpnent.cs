@@ -117,15 +117,14 @@ public class AICommpnent : MonoBehaviour
 		{
 			return;
 		}
-        for (int index = 0; index < mBuffs.Count; index++)
+        for (int index = mBuffs.Count - 1; index >= 0; index--)
         {
             // Times are counted down by frame time. While AIStop is true, buffs are frozen rather
             // than expired.
             mBuffs[index].mBuffTime -= Time.deltaTime;
             if (mBuffs[index].mBuffTime <= 0)
             {
-                // Removing inside the forward loop shifts the next buff into this index, so that
-                // buff skips one tick this frame.
+                // The loop runs backwards, so removing this buff skips none of the others.
                 BufferRecover(mBuffs[index]);
             }
         }

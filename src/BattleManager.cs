@@ -14,11 +14,6 @@ public class BattleManager : MonoBehaviour
 		return _instance;
 	}
 
-	public static bool IsInitialized()
-	{
-		return _instance != null;
-	}
-
 	void Awake()
 	{
 		_instance = this;

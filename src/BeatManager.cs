@@ -7,11 +7,6 @@ public class BeatManager : MonoBehaviour
 {
 	private static BeatManager _instance;
 
-	public static BeatManager GetSingleton()
-	{
-		return _instance;
-	}
-
 	public static bool IsInitialized()
 	{
 		return _instance != null;

@@ -16,11 +16,6 @@ public class DriverManager : MonoBehaviour
 		return _instance;
 	}
 
-	public static bool IsInitialized()
-	{
-		return _instance != null;
-	}
-
 	void Awake()
 	{
 		_instance = this;

@@ -12,11 +12,6 @@ public class GameAnalyticsManager : MonoBehaviour
 		return _instance;
 	}
 
-	public static bool IsInitialized()
-	{
-		return _instance != null;
-	}
-
 	void Awake()
 	{
 		_instance = this;

@@ -7,11 +7,6 @@ public class UIMap : MonoBehaviour
 {
 	private static UIMap _instance;
 
-	public static UIMap GetSingleton()
-	{
-		return _instance;
-	}
-
 	public static bool IsInitialized()
 	{
 		return _instance != null;

@@ -53,11 +53,6 @@ namespace UnityEngine
 			EngineLoop.Call(component, "Awake");
 			return component;
 		}
-
-		public T GetComponent<T>() where T : MonoBehaviour
-		{
-			return (T)mComponents.Find(x => x is T);
-		}
 	}
 
 	public class Component : Object
@@ -65,12 +60,8 @@ namespace UnityEngine
 		public GameObject gameObject;
 	}
 
-	public class Behaviour : Component
-	{
-	}
-
 	// Declares none of the engine's messages (Awake, Start, Update, OnGUI, OnDestroy): they are found by name.
-	public class MonoBehaviour : Behaviour
+	public class MonoBehaviour : Component
 	{
 		internal bool mStarted;
 
@@ -86,11 +77,7 @@ namespace UnityEngine
 		}
 	}
 
-	public class YieldInstruction
-	{
-	}
-
-	public class WaitForSeconds : YieldInstruction
+	public class WaitForSeconds
 	{
 		internal float mSeconds;
 
@@ -100,7 +87,7 @@ namespace UnityEngine
 		}
 	}
 
-	public sealed class Coroutine : YieldInstruction
+	public sealed class Coroutine
 	{
 		internal MonoBehaviour mOwner;
 		private Stack<IEnumerator> mStack = new Stack<IEnumerator>();
@@ -168,7 +155,6 @@ namespace UnityEngine
 	public static class Time
 	{
 		public static float deltaTime;
-		public static float time;
 	}
 
 	// The host's part of the engine: one Step is one frame.
@@ -180,7 +166,6 @@ namespace UnityEngine
 		public static void Step(float deltaTime)
 		{
 			Time.deltaTime = deltaTime;
-			Time.time += deltaTime;
 			List<Coroutine> waiting = new List<Coroutine>(sCoroutines);
 			foreach (MonoBehaviour mb in sLive.ToArray())
 			{

@@ -36,6 +36,8 @@ public class AITests
 		ProxyManager.buffDataProxy.AddElement(new BuffTemplate { Id = 501, Type = (int)Buffer_Type.GOLD_ADD, Duration = 1f, Value = 1.5f });
 		ProxyManager.buffDataProxy.AddElement(new BuffTemplate { Id = 502, Type = (int)Buffer_Type.HP_ADD, Duration = 9f, Value = 2f });
 		ProxyManager.buffDataProxy.AddElement(new BuffTemplate { Id = 503, Type = (int)Buffer_Type.GOOD2PERFECT, Duration = 9f, Value = 2f });
+		ProxyManager.buffDataProxy.AddElement(new BuffTemplate { Id = 504, Type = (int)Buffer_Type.GOLD_ADD, Duration = 0.25f, Value = 2f });
+		ProxyManager.buffDataProxy.AddElement(new BuffTemplate { Id = 505, Type = (int)Buffer_Type.POINT_ADD, Duration = 0.45f, Value = 2f });
 		using (Scene scene = new Scene())
 		{
 			AICommpnent ai = scene.Add<AICommpnent>();
@@ -56,6 +58,14 @@ public class AITests
 			ai.AddBuffer(503, false);
 			Assert.Equal(0, ai.BufferWork(Buffer_Type.HP_ADD, 15));
 			Assert.Equal(0, ai.BufferWork(Buffer_Type.GOOD2PERFECT, 15));
+
+			// A buff that runs out leaves the next one's tick in that frame.
+			ai.AddBuffer(504, false);
+			ai.AddBuffer(505, false);
+			Scene.Frames(4);
+			Assert.Equal(30, ai.BufferWork(Buffer_Type.POINT_ADD, 15));
+			Scene.Frames(1);
+			Assert.Equal(15, ai.BufferWork(Buffer_Type.POINT_ADD, 15));
 		}
 	}
 }

@@ -17,6 +17,9 @@ public class AnalyticsTests
 				analytics.OnEvent("level", "id", 3, "mode", "hard");
 				analytics.OnChargeRequest("gems", 4.99, "USD", 100, "gp");
 				analytics.OnChargeSuccess();
+#pragma warning disable CS0618
+				analytics.OnMissionBegain("m0");
+#pragma warning restore CS0618
 				analytics.OnMissionComplete("m1");
 				analytics.OnMissionFailed("m2", "died");
 				analytics.OnItemPurchase("potion", 2, 30);
@@ -40,6 +43,7 @@ public class AnalyticsTests
 			Assert.Contains("[TalkingData] TDGAVirtualCurrency.OnChargeRequest(" + order + ", gems, 4.99, USD, 100, gp)", output);
 			Assert.Contains("[Android] Pay(4.99,gems,1,0,gp)", output);
 			Assert.Contains("[TalkingData] TDGAVirtualCurrency.OnChargeSuccess(" + order + ")", output);
+			Assert.Contains("[TalkingData] TDGAMission.OnBegin(m0)", output);
 			Assert.Contains("[TalkingData] TDGAMission.OnCompleted(m1)", output);
 			Assert.Contains("[TalkingData] TDGAMission.OnFailed(m2, died)", output);
 			Assert.Contains("[TalkingData] TDGAItem.OnPurchase(potion, 2, 30)", output);
