@@ -69,9 +69,9 @@ public sealed class RankServer : IDisposable
 					Handle(client.GetStream());
 				}
 			}
-			catch (Exception e)
+			catch (IOException)
 			{
-				Console.WriteLine("RankServer: " + e.Message);
+				// A post's sender does not wait for the answer.
 			}
 		}
 	}
