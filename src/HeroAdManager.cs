@@ -98,10 +98,14 @@ public class HeroAdManager : MonoBehaviour
     }
 
     /// <summary>
-    /// This always returns false, so neither SetHeroAd nor HeroADTest reaches ShowAdViewByHero.
+    /// On the iPhone player this asks the native ad SDK; every other platform has no hero ad.
     /// </summary>
     public bool HeroAdAvaliableByPlatform()
     {
+        if (Application.platform == RuntimePlatform.IPhonePlayer)
+        {
+            return HeroAdAvaliable();
+        }
         return false;
     }
 

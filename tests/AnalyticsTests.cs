@@ -115,14 +115,16 @@ public class AnalyticsTests
 			Assert.Equal("param:0", DebugInfoWindow.GetInstance().TestParam);
 
 			scene.Add<UIMap>();
-			string output = Scene.Output(() => ad.SetHeroAd("1"));
-			Assert.Contains("AD_SHOW:False", output);
+			Assert.DoesNotContain("ShowAdViewByHero", Scene.NativeOutput(() => ad.SetHeroAd("1")));
 			Assert.Equal(0, PlayerPrefs.GetInt("PopupSpAd", 0));
 
 			Assert.Equal("", Scene.NativeOutput(ad.ShowHeroAd));
 			Application.platform = RuntimePlatform.IPhonePlayer;
 			try
 			{
+				Assert.Equal(2, Scene.NativeOutput(() => ad.SetHeroAd("1")).Split("[iOS] ShowAdViewByHero()").Length);
+				Assert.Equal(1, PlayerPrefs.GetInt("PopupSpAd", 0));
+				Assert.DoesNotContain("ShowAdViewByHero", Scene.NativeOutput(() => ad.SetHeroAd("1")));
 				Assert.Equal("[iOS] RequestUnmengParamOnlineRuntime()\n", Scene.NativeOutput(ad.ShowHeroAd));
 			}
 			finally

@@ -1,6 +1,7 @@
 /* Stand-in for the iOS player's native side that the game reaches through [DllImport("__Internal")]:
    the HDC analytics SDK, the hero ad SDK and the online parameters request. Each function prints its
-   name and arguments; no ad is ever available. Built into lib__Internal.so. */
+   name and arguments; a hero ad is always available, so the game's own rules decide. Built into
+   lib__Internal.so. */
 #include <stdarg.h>
 #include <stdio.h>
 
@@ -66,7 +67,7 @@ void PostCustomEvent(const char *eventType, const char *eventSubType, const char
 int HeroAdAvaliable(void)
 {
 	show("HeroAdAvaliable", "%s", "");
-	return 0;
+	return 1;
 }
 
 void ShowAdViewByHero(void)
