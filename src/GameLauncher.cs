@@ -28,8 +28,12 @@ public class GameLauncher : MonoBehaviour
 		hotUpdate.Init(
 			() => Debug.Log("Launcher: hot update start"),
 			() => Debug.Log("Launcher: hot update complete"),
-			() => Debug.Log("Launcher: client version checked"),
+			() =>
+			{
+				Debug.Log("Launcher: client version checked");
+				StartCoroutine(hotUpdate.Launch());
+			},
 			(progress, total) => Debug.Log("Launcher: hot update " + progress + "/" + total));
-		StartCoroutine(hotUpdate.Launch());
+		StartCoroutine(hotUpdate.CheckClientVersion());
 	}
 }

@@ -26,6 +26,7 @@ public class LauncherTests
 			}
 		});
 		Assert.Contains("[TalkingData] TalkingDataGA.OnStart(", output);
+		Assert.Matches("(?s)检测版本.*Launcher: client version checked.*-----start update-------", output);
 		Assert.Contains("Launcher: hot update complete", output);
 		Assert.True(File.Exists(Path.Combine(data, "persistent/Android/AssetBundles/ui/main.unity3d")));
 		Assert.Contains("[TalkingData] TalkingDataGA.OnEnd()", output);
