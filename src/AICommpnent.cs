@@ -63,8 +63,7 @@ public class AICommpnent : MonoBehaviour
     private SkillInfor mCurrentSkill;
     public IEnumerator DoSkillAction(SkillInfor skill)
     {
-        // Shared field: overlapping coroutines overwrite it, and DoTired reads it after its delay,
-        // so it may pick up a later skill.
+        // Shared field: overlapping coroutines overwrite it, so Tired sets it again after its delay.
         mCurrentSkill = skill;
         switch (skill.mSkillType)
         {
@@ -79,6 +78,7 @@ public class AICommpnent : MonoBehaviour
                 break;
             case SkillType.Tired:
 			yield return new WaitForSeconds(0.5f);
+                mCurrentSkill = skill;
                 DoTired();
                 break;
             case SkillType.Dark:

@@ -102,8 +102,8 @@ public class AnalyticsManager : MonoBehaviour {
 		//appsflyber支付事件
 		StringBuilder builder = new StringBuilder ();
 		// For example, price 4.99, product "gems" and payment "gp" give "4.99,gems,1,0,gp"; the
-		// numbers follow the current culture's format.
-		builder.Append (price).Append(",").Append(productName).Append (",").Append ("1").Append (",").Append ("0").Append(",").Append (paymentType);
+		// price is written with the invariant culture's decimal point.
+		builder.Append (price.ToString(System.Globalization.CultureInfo.InvariantCulture)).Append(",").Append(productName).Append (",").Append ("1").Append (",").Append ("0").Append(",").Append (paymentType);
 		Pay(builder.ToString());
 	}
 	//购买充值成功
@@ -146,8 +146,11 @@ public class AnalyticsManager : MonoBehaviour {
 			parameterValue = args[index*2+1].ToString();
 			builder.Append(parameterKey).Append(",").Append(parameterValue).Append("|");
 		}
-		// Drops the final "|". With no pairs the builder is empty, and Remove(-1, 1) throws.
-		builder.Remove(builder.Length-1, 1);
+		// Drops the final "|". With no pairs the builder stays empty.
+		if (builder.Length > 0)
+		{
+			builder.Remove(builder.Length-1, 1);
+		}
 		//为talkingdata统计添加
 		Dictionary<string, object> parameters = new Dictionary<string, object>();
 		count = args.Length / 2;
@@ -205,7 +208,7 @@ public class AnalyticsManager : MonoBehaviour {
 			
 			//appsflyber购买事件
 			StringBuilder builder = new StringBuilder ();
-			builder.Append (item).Append(",").Append(itemNumber).Append (",").Append (priceInVirtualCurrency);
+			builder.Append (item).Append(",").Append(itemNumber).Append (",").Append (priceInVirtualCurrency.ToString(System.Globalization.CultureInfo.InvariantCulture));
 			Buy(builder.ToString());
 		}
 	}

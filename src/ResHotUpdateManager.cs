@@ -53,6 +53,8 @@ public class ResHotUpdateManager : MonoBehaviour
 
 	private byte[] onlineVersionData;
 
+	private bool downloadFailed;
+
 	public int DownloadFileCount;
 
 	public Action UpdateStart;
@@ -138,6 +140,7 @@ public class ResHotUpdateManager : MonoBehaviour
 		ResHotUpdateManager resHotUpdateManager = this;
 		resHotUpdateManager.DebugStr = resHotUpdateManager.DebugStr + "header:" + ResHotUpdateManager.PATH_HEADER();
 		List<string> localVersionLists = new List<string>();
+		this.downloadFailed = false;
 		Debug.Log("$$$$$$$$RRR:" + ResHotUpdateManager.SD_ROOT + ResHotUpdateManager.VERSION_FILE);
 		if (!Utility.FileExists(ResHotUpdateManager.SD_ROOT + ResHotUpdateManager.VERSION_FILE))
 		{
@@ -156,7 +159,7 @@ public class ResHotUpdateManager : MonoBehaviour
 		resHotUpdateManager2.DebugStr = resHotUpdateManager2.DebugStr + "\n本地长度:" + localVersionLists.Count;
 		List<string> OnlineVersionLists = new List<string>();
 		yield return base.StartCoroutine(this.LoadOnlineVersionFiles(this.CDN_URL, ResHotUpdateManager.VERSION_FILE));
-		string data = Encoding.Default.GetString(this.onlineVersionData);
+		string data = Encoding.Default.GetString(this.onlineVersionData ?? new byte[0]);
 		string[] str = data.Split(new char[]
 		{
 			'@'
@@ -203,7 +206,11 @@ public class ResHotUpdateManager : MonoBehaviour
 			yield return this.DownloadFile(this.CDN_URL, DownLoadFileLists[i]);
 			i++;
 		}
-		if (length != 0)
+		if (this.downloadFailed)
+		{
+			Debug.LogError("下载失败，版本文件未同步");
+		}
+		else if (length != 0)
 		{
 			Debug.Log("下载完成");
 			this.OverrideVersionFile(this.onlineVersionData);
@@ -328,6 +335,7 @@ public class ResHotUpdateManager : MonoBehaviour
 			if (!string.IsNullOrEmpty(www.error))
 			{
 				Debug.LogError("url:" + url + ",name:" + filename + "," + www.error);
+				this.downloadFailed = true;
 			}
 			else
 			{

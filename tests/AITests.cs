@@ -16,6 +16,8 @@ public class AITests
 			{
 				new SkillInfor { mSkillId = 1, mSkillType = SkillType.Run, mSkillBeat = 2 },
 				new SkillInfor { mSkillId = 1, mSkillType = SkillType.Tired, mSkillBeat = 3 },
+				new SkillInfor { mSkillId = 2, mSkillType = SkillType.Tired, mSkillBeat = 4 },
+				new SkillInfor { mSkillId = 3, mSkillType = SkillType.Run, mSkillBeat = 5 },
 			};
 			Scene.Frames(1);
 			monster.SetState(EnumActorState.Weak);
@@ -27,6 +29,14 @@ public class AITests
 			Scene.Frames(2);
 			Assert.Equal(EnumActorState.Weak, monster.mState);
 			Assert.Equal(3, monster.BeatType);
+
+			// A skill started during Tired's delay leaves Tired its own beat.
+			ai.SearchSkill(2);
+			ai.SearchSkill(3);
+			Assert.Equal(5, monster.BeatType);
+			Scene.Frames(6);
+			Assert.Equal(EnumActorState.Weak, monster.mState);
+			Assert.Equal(4, monster.BeatType);
 		}
 	}
 

@@ -15,6 +15,7 @@ public class AnalyticsTests
 				analytics.SessionStart();
 				analytics.OnEvent("open");
 				analytics.OnEvent("level", "id", 3, "mode", "hard");
+				analytics.OnEvent("solo", "id");
 				analytics.OnChargeRequest("gems", 4.99, "USD", 100, "gp");
 				analytics.OnChargeSuccess();
 #pragma warning disable CS0618
@@ -39,6 +40,7 @@ public class AnalyticsTests
 			Assert.Contains("[Android] OnEventSingle(open)", output);
 			Assert.Contains("[TalkingData] TalkingDataGA.OnEvent(level, {id=3, mode=hard})", output);
 			Assert.Contains("[Android] OnEventMulti(level, id,3|mode,hard)", output);
+			Assert.Contains("[TalkingData] TalkingDataGA.OnEvent(solo, {})", output);
 			string order = analytics.OrderId;
 			Assert.Contains("[TalkingData] TDGAVirtualCurrency.OnChargeRequest(" + order + ", gems, 4.99, USD, 100, gp)", output);
 			Assert.Contains("[Android] Pay(4.99,gems,1,0,gp)", output);

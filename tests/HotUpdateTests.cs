@@ -67,6 +67,21 @@ public class HotUpdateTests
 			Assert.Equal("hero bundle v2", File.ReadAllText(bundles + "heroes.unity3d"));
 			Assert.Contains("name:../x,invalid file name", output);
 			Assert.False(File.Exists(bundles + "../x"));
+
+			// A bundle the CDN lacks leaves the version file as it was, to be fetched again next time.
+			string synced = File.ReadAllText(bundles + "AssetBundleVersion.txt");
+			File.WriteAllText(cdn + "AssetBundleVersion.txt", synced.Replace("music.unity3d+1a2b", "music.unity3d+7777"));
+			File.Delete(cdn + "music.unity3d");
+			Run(manager, manager.Launch());
+			Assert.Equal(synced, File.ReadAllText(bundles + "AssetBundleVersion.txt"));
+
+			// With no version file online the update still completes.
+			File.Delete(cdn + "AssetBundleVersion.txt");
+			ResHotUpdateManager offline = scene.Add<ResHotUpdateManager>();
+			complete = false;
+			offline.Init(() => { }, () => complete = true, null, (done, total) => { });
+			Run(offline, offline.Launch());
+			Assert.True(complete);
 		}
 	}
 

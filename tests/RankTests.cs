@@ -1,9 +1,13 @@
 using System;
 using System.Collections.Generic;
+using System.IO;
 using System.Linq;
 using System.Net;
 using System.Net.Sockets;
+using System.Text;
 using System.Threading;
+using PBMessage;
+using ProtoBuf;
 using UnityEngine;
 using Xunit;
 
@@ -53,6 +57,27 @@ public class RankTests
 			Assert.Equal(2, rank.GlobalHighestScoreRanking);
 			Assert.Equal(new[] { "n0", "n2" }, rank.GetStarScoreData(ERankRangeType.Friend).Select(s => s.name));
 			Assert.Equal(1, rank.FriendsStarScoreRanking);
+
+			// An answer whose status line has no reason phrase is still read.
+			TcpListener listener = new TcpListener(IPAddress.Loopback, 0);
+			listener.Start();
+			GameDefine.SERVER_URL = "http://127.0.0.1:" + ((IPEndPoint)listener.LocalEndpoint).Port;
+			MemoryStream body = new MemoryStream();
+			Serializer.Serialize(body, new RE22010 { type = (int)ERankRangeType.Global, myRank = 7 });
+			Thread answer = new Thread(() =>
+			{
+				using (Socket client = listener.AcceptSocket())
+				{
+					client.Send(Encoding.ASCII.GetBytes("HTTP/1.0 200\r\nContent-Length: " + body.Length + "\r\n\r\n").Concat(body.ToArray()).ToArray());
+					client.Shutdown(SocketShutdown.Send);
+					while (client.Receive(new byte[1024]) > 0) { }
+				}
+			});
+			answer.Start();
+			rank.GetStarScoreDataFromServer(ERankRangeType.Global);
+			WaitFor(() => rank.GlobalStarScoreRanking == 7);
+			listener.Stop();
+			Assert.Equal(7, rank.GlobalStarScoreRanking);
 		}
 	}
 

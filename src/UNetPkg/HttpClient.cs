@@ -84,7 +84,7 @@ namespace UNetPkg
 			if((index=url.IndexOf(':'))>=0) {
 				host=url.Substring(0,index);
 			}else{
-				host=url;
+				host=url.Split('/')[0];
 			}
 
 			// The test is > 0 rather than >= 0, so a slash at position 0 is not treated as a path
@@ -176,15 +176,16 @@ namespace UNetPkg
 					// 返回值
 					string[] resps=headers[0].Split(URL_RESP_SPLIT_SPACE,StringSplitOptions.RemoveEmptyEntries);
 					// The status line is split on spaces: "HTTP/1.0 200 OK" gives code 200 and
-					// text "OK". Only the first word of a multi-word reason is kept.
+					// text "OK". Only the first word of a multi-word reason is kept, and a missing
+					// reason gives an empty text.
 					int stateCode=int.Parse(resps[1]);
-					string stateStr=resps[2];
+					string stateStr=resps.Length>2?resps[2]:string.Empty;
 
 					if(stateCode==200){
 						// 分析数据正文长度
 						int dataLength=0;
 						for(int i=1;i<headers.Length;i++){
-							if(headers[i].IndexOf("Content-Length: ")!=-1){
+							if(headers[i].IndexOf("Content-Length: ",StringComparison.OrdinalIgnoreCase)!=-1){
 								dataLength=int.Parse(headers[i].Substring("Content-Length: ".Length));
 								break;
 							}

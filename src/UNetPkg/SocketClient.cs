@@ -40,6 +40,8 @@ namespace UNetPkg
 			if(mSocket!=null) {
 				if(mSocket.Connected) {
 					Close();
+				}else{
+					mSocket.Close();
 				}
 				mSocket=null;
 			}
@@ -158,11 +160,11 @@ namespace UNetPkg
 		}
 
 		/// <summary>
-		/// Shutdown runs only on a live connection, and its exceptions are ignored. The fields are
-		/// reset even when the socket was never connected.
+		/// Shutdown and Close run on any socket, connected or not, and Shutdown's exceptions are
+		/// ignored. The fields are reset even when there is no socket.
 		/// </summary>
 		public void Close() {
-			if(!mInvalued) {
+			if(mSocket!=null) {
 				try{
 					mSocket.Shutdown(SocketShutdown.Both);
 				}catch{
