@@ -88,27 +88,27 @@ public class ResHotUpdateManager : MonoBehaviour
 	{
 		if (ResHotUpdateManager.LOAD_FROM_STREAMINGASSETS || ResHotUpdateManager.TEST_SANDBOX)
 		{
-			GUIStyle gUIStyle = new GUIStyle();
-			gUIStyle.normal.background = null;
-			gUIStyle.normal.textColor = new Color(1f, 0f, 0f);
-			gUIStyle.fontSize = 16;
-			GUI.Label(new Rect((float)(Screen.width / 4), (float)(Screen.height / 3), 200f, 30f), "ResHotUpdate", gUIStyle);
+			GUIStyle hotUpdateStyle = new GUIStyle();
+			hotUpdateStyle.normal.background = null;
+			hotUpdateStyle.normal.textColor = new Color(1f, 0f, 0f);
+			hotUpdateStyle.fontSize = 16;
+			GUI.Label(new Rect(Screen.width / 4, Screen.height / 3, 200f, 30f), "ResHotUpdate", hotUpdateStyle);
 		}
 		if (!GameDefine.IsOuterNetwork)
 		{
-			GUIStyle gUIStyle2 = new GUIStyle();
-			gUIStyle2.normal.background = null;
-			gUIStyle2.normal.textColor = new Color(1f, 0f, 0f);
-			gUIStyle2.fontSize = 20;
-			GUI.Label(new Rect((float)(Screen.width / 2), 0f, 200f, 30f), "IP_SANDBOX", gUIStyle2);
+			GUIStyle sandboxStyle = new GUIStyle();
+			sandboxStyle.normal.background = null;
+			sandboxStyle.normal.textColor = new Color(1f, 0f, 0f);
+			sandboxStyle.fontSize = 20;
+			GUI.Label(new Rect(Screen.width / 2, 0f, 200f, 30f), "IP_SANDBOX", sandboxStyle);
 		}
 		if (DebugInfoWindow.MoneyInBank && DebugInfoWindow.ShowMoneyTips)
 		{
-			GUIStyle gUIStyle3 = new GUIStyle();
-			gUIStyle3.normal.background = null;
-			gUIStyle3.normal.textColor = new Color(1f, 0f, 0f);
-			gUIStyle3.fontSize = 30;
-			GUI.Label(new Rect((float)(Screen.width / 2), (float)(Screen.height / 2), 200f, 30f), "DEBUG", gUIStyle3);
+			GUIStyle debugStyle = new GUIStyle();
+			debugStyle.normal.background = null;
+			debugStyle.normal.textColor = new Color(1f, 0f, 0f);
+			debugStyle.fontSize = 30;
+			GUI.Label(new Rect(Screen.width / 2, Screen.height / 2, 200f, 30f), "DEBUG", debugStyle);
 		}
 	}
 
@@ -137,8 +137,7 @@ public class ResHotUpdateManager : MonoBehaviour
 	{
 		this.UpdateStart();
 		Debug.Log("-----start update-------");
-		ResHotUpdateManager resHotUpdateManager = this;
-		resHotUpdateManager.DebugStr = resHotUpdateManager.DebugStr + "header:" + ResHotUpdateManager.PATH_HEADER();
+		this.DebugStr += "header:" + ResHotUpdateManager.PATH_HEADER();
 		List<string> localVersionLists = new List<string>();
 		this.downloadFailed = false;
 		Debug.Log("$$$$$$$$RRR:" + ResHotUpdateManager.SD_ROOT + ResHotUpdateManager.VERSION_FILE);
@@ -155,8 +154,7 @@ public class ResHotUpdateManager : MonoBehaviour
 			this.LoadVersionFilesFromPersistentDataPath(ResHotUpdateManager.SD_ROOT, ResHotUpdateManager.VERSION_FILE, localVersionLists);
 			this.DebugStr += "\nalready exist!";
 		}
-		ResHotUpdateManager resHotUpdateManager2 = this;
-		resHotUpdateManager2.DebugStr = resHotUpdateManager2.DebugStr + "\n本地长度:" + localVersionLists.Count;
+		this.DebugStr += "\n本地长度:" + localVersionLists.Count;
 		List<string> OnlineVersionLists = new List<string>();
 		yield return base.StartCoroutine(this.LoadOnlineVersionFiles(this.CDN_URL, ResHotUpdateManager.VERSION_FILE));
 		string data = Encoding.Default.GetString(this.onlineVersionData ?? new byte[0]);
@@ -165,8 +163,7 @@ public class ResHotUpdateManager : MonoBehaviour
 			'@'
 		});
 		OnlineVersionLists.AddRange(str);
-		ResHotUpdateManager resHotUpdateManager3 = this;
-		resHotUpdateManager3.DebugStr = resHotUpdateManager3.DebugStr + "\n线上长度" + OnlineVersionLists.Count;
+		this.DebugStr += "\n线上长度" + OnlineVersionLists.Count;
 		List<string> DownLoadFileLists = new List<string>();
 		string fileData = null;
 		int i = 0;
@@ -179,8 +176,7 @@ public class ResHotUpdateManager : MonoBehaviour
 				{
 					'+'
 				})[0]);
-				ResHotUpdateManager resHotUpdateManager4 = this;
-				resHotUpdateManager4.DebugStr = resHotUpdateManager4.DebugStr + "\n" + fileData.Split(new char[]
+				this.DebugStr += "\n" + fileData.Split(new char[]
 				{
 					'+'
 				})[0];
@@ -190,8 +186,7 @@ public class ResHotUpdateManager : MonoBehaviour
 		int length = DownLoadFileLists.Count;
 		this.DownloadFileCount = length;
 		Debug.Log("更新文件数量:" + length);
-		ResHotUpdateManager resHotUpdateManager5 = this;
-		resHotUpdateManager5.DebugStr = resHotUpdateManager5.DebugStr + "\n更新文件数量:" + length;
+		this.DebugStr += "\n更新文件数量:" + length;
 		i = 0;
 		while (i < length)
 		{
@@ -342,9 +337,9 @@ public class ResHotUpdateManager : MonoBehaviour
 				byte[] data = www.bytes;
 				Debug.Log("#filename:" + filename + ",length:" + data.Length);
 				FileInfo file = new FileInfo(ResHotUpdateManager.SD_ROOT + filename);
-				string ss = ResHotUpdateManager.SD_ROOT + filename;
-				ss = ss.Substring(0, ss.LastIndexOf("/"));
-				this.CheckDirectory(ss);
+				string directory = ResHotUpdateManager.SD_ROOT + filename;
+				directory = directory.Substring(0, directory.LastIndexOf("/"));
+				this.CheckDirectory(directory);
 				Stream stream = file.Create();
 				stream.Write(data, 0, data.Length);
 				stream.Close();
