@@ -226,8 +226,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 
 	public void GetStarScoreDataFromServer(ERankRangeType _type, List<string> _userIds = null)
 	{
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankGetStarsMsg>(MsgType.RankGetStars);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankGetStarsMsg>(MsgType.RankGetStars);
 		object[] args = new object[]
 		{
 			(int)_type,
@@ -238,8 +237,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 
 	public void GetHeroScoreDataFromServer(ERankRangeType _type, List<string> _userIds = null)
 	{
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankGetHeroesMsg>(MsgType.RankGetHeroes);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankGetHeroesMsg>(MsgType.RankGetHeroes);
 		object[] args = new object[]
 		{
 			(int)_type,
@@ -250,8 +248,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 
 	public void GetHighestScoreDataFromServer(ERankRangeType _type, List<string> _userIds = null)
 	{
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankGetHighestScoreMsg>(MsgType.RankGetHighestScore);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankGetHighestScoreMsg>(MsgType.RankGetHighestScore);
 		object[] args = new object[]
 		{
 			(int)_type,
@@ -266,8 +263,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 		endlessScore.name = _name;
 		endlessScore.heroId = _heroId;
 		endlessScore.score = _score;
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankPostEndLessLevelScoreMsg>(MsgType.RankPostEndLessLevelScore);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankPostEndLessLevelScoreMsg>(MsgType.RankPostEndLessLevelScore);
 		object[] args = new object[]
 		{
 			endlessScore
@@ -292,8 +288,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 		{
 			return;
 		}
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankPostHerosMsg>(MsgType.RankPostHeroes);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankPostHerosMsg>(MsgType.RankPostHeroes);
 		object[] args = new object[]
 		{
 			_name,
@@ -311,8 +306,7 @@ public class RankManager : SingletonMonoBehaviour<RankManager>
 		StarScore starScore = new StarScore();
 		starScore.name = _name;
 		starScore.score = _score;
-		HttpManager httpMessage = HttpNetManager.Instance.GetHttpMessage<RankPostStarsMsg>(MsgType.RankPostStars);
-		HttpManager httpManager = httpMessage;
+		HttpManager httpManager = HttpNetManager.Instance.GetHttpMessage<RankPostStarsMsg>(MsgType.RankPostStars);
 		object[] args = new object[]
 		{
 			starScore,
