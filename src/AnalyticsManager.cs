@@ -12,7 +12,7 @@ public class AnalyticsManager : MonoBehaviour {
 	private static AnalyticsManager _instance;
 	//talkingdata渠道
 	public const string CHANNEL_ANDROID = "GooglePlay";
-	public const string CAHNNEL_IPHONE = "IOS";
+	public const string CHANNEL_IPHONE = "IOS";
 	//talkingdata游戏appid
 	public const string APPID = "YOUR_TALKINGDATA_APP_ID";
 

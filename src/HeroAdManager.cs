@@ -73,8 +73,8 @@ public class HeroAdManager : MonoBehaviour
 		if (!PlayerDataPrefs.GetSingleton().GetPlayerData().GuidePlayComplete)
 		{
         //判断是否可以弹出
-        bool abc = HeroAdAvaliableByPlatform();
-        Debug.Log("AD_SHOW:" + abc);
+        bool available = HeroAdAvaliableByPlatform();
+        Debug.Log("AD_SHOW:" + available);
         if (HeroAdAvaliableByPlatform())
         {
             //设置已经弹出显示

@@ -151,22 +151,21 @@ public class KTPlayManager : MonoBehaviour
         KTPlay.ShareVideoToKT(path, title, description);
     }
 
-    public void ShowInterstitialNotification(string localtionId)
+    public void ShowInterstitialNotification(string locationId)
     {
-        KTPlay.ShowInterstitialNotification(localtionId, (interstitialID, interstialNotificationEvent) =>
+        KTPlay.ShowInterstitialNotification(locationId, (interstitialID, interstialNotificationEvent) =>
         {
-            string eventValue = "[------Unity------] ShowInterstitialNotification interstialNotificationEvent = " + interstialNotificationEvent;
             // Only these three events are reported to analytics. Other event values are ignored.
             switch (interstialNotificationEvent)
             {
                 case KTPlay.KTInterstialNotificationEvent.InterstitialNotificationDidFinish:
-                    GameAnalyticsManager.GetSingleton().OnSpAd(localtionId.ToString(), "点击");
+                    GameAnalyticsManager.GetSingleton().OnSpAd(locationId, "点击");
                     break;
                 case KTPlay.KTInterstialNotificationEvent.InterstitialNotificationWillAppear:
-                    GameAnalyticsManager.GetSingleton().OnSpAd(localtionId.ToString(), "弹出");
+                    GameAnalyticsManager.GetSingleton().OnSpAd(locationId, "弹出");
                     break;
                 case KTPlay.KTInterstialNotificationEvent.InterstitialNotificationUnknown:
-                    GameAnalyticsManager.GetSingleton().OnSpAd(localtionId.ToString(), "未知");
+                    GameAnalyticsManager.GetSingleton().OnSpAd(locationId, "未知");
                     break;
             }
         });
